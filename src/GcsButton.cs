@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no state or behaviour of its own.
+/// </summary>
+public class GcsButton : MonoBehaviour {
+
+	public void FixedUpdate () 
+	{
+
+	}
+}
