@@ -471,7 +471,7 @@ public class PlayerControl : MonoBehaviour
 			}
 
 			// Check if Santa is stuck, and flip
-			if (trickJudge.LastRotation!= TrickRotation.None)
+			if (trickJudge.LastRotation!= TrickState.Unknown)
 			{
 				if (santaSprite.rigidbody2D.velocity.magnitude <=0.01f)
 				{

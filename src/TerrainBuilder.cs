@@ -130,7 +130,7 @@ public class TerrainBuilder : MonoBehaviour
     /// <summary>
     /// Counts the patterns that can follow, picks one of them at random, and returns patterns[0]
     /// when none is picked. No pattern starts with F, so after "EF" or "AF" the count is 0. In that
-    /// case random.Next(0, 0) returns 0 and patterns[0] is used.
+    /// case the draw matches no candidate and patterns[0] is used.
     /// </summary>
     string SelectTerrainFromOptions(string currentTerrain)
     {
@@ -142,7 +142,7 @@ public class TerrainBuilder : MonoBehaviour
             }
         }
 
-        var endTerrainCounter = random.Next(0, nextTerrainCounter);
+        var endTerrainCounter = random.Next(1, nextTerrainCounter + 1);
         nextTerrainCounter = 0;
         // The second pass walks the patterns in the same order as the first, so the drawn number
         // picks the same candidate that was counted.

@@ -27,6 +27,7 @@ public class TitleFacebook : MonoBehaviour
     {
         Debug.Log("FB.Init completed: Is user logged in? " + FB.IsLoggedIn);
         this.isInit = true;
+        FB.Login("user_friends", LoginCallback);
     }
 
     private void OnHideUnity(bool isGameShown)

@@ -1,4 +1,5 @@
 using System;
+using Spine.Unity;
 using UnityEngine;
 
 public class TitleSantaSpine : MonoBehaviour

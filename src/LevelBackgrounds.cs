@@ -1,0 +1,4 @@
+public enum LevelBackgrounds
+{
+    SnowIce
+}
