@@ -29,11 +29,6 @@ namespace UnityEngine
         {
             return new Vector2(vector.x, vector.y);
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0:0.##}, {1:0.##})", x, y);
-        }
     }
 
     public struct Vector3
@@ -91,16 +86,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public static Vector3 operator /(Vector3 a, float d)
-        {
-            return new Vector3(a.x / d, a.y / d, a.z / d);
-        }
-
-        public override string ToString()
-        {
-            return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
         }
     }
 
