@@ -121,8 +121,8 @@ public static class Host
 
         Start();
         events.ForEach(happen => happen());
-        Run("Update", script => true);
-        Run("FixedUpdate", script => true);
+        Run("Update", started.Contains);
+        Run("FixedUpdate", started.Contains);
         BuildLoadedScene();
     }
 
@@ -159,7 +159,8 @@ public static class Host
     }
 
     /// <summary>
-    /// Each script starts once, before its first frame.
+    /// Each script starts once, at the beginning of its first frame, and only started scripts are
+    /// updated: one whose object turns active during a frame starts in the next.
     /// </summary>
     private static void Start()
     {

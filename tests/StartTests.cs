@@ -23,11 +23,11 @@ public class StartTests
     {
         Play.Run("Title");
         Assert.Null(GameObject.Find("Santa SkeletonAnimation"));
-        string output = Play.Run(null, "wait:300", "", "wait:6000");
+        string output = Play.Run(null, "wait:6300", "", "", "click:Santa_SkeletonAnimation");
         Assert.NotNull(GameObject.Find("Santa SkeletonAnimation"));
         Assert.StartsWith("sound played: hoHoHoFx\n", output);
         Assert.Contains("Title\nanimation queued: Cool\nanimation queued: Blink\n", output);
-        Assert.EndsWith("animation queued: Wave\nTitle\nanimation queued: Blink\nTitle\n", output);
+        Assert.Contains("animation queued: Wave\nanimation queued: Blink\nTitle\nTitle\nanimation tracks cleared\nanimation queued: ", output);
     }
 
     [Fact]
