@@ -131,6 +131,7 @@ public class CursorSupport : MonoBehaviour, IPointerClickHandler {
 								break;
 							}
 							nextObject = cursorSupport.UpTabObject;
+							cursorSupport = GetCursorSupport (nextObject);
 						}
 
 						// Moving onto the already focused object would fire exit and enter events
@@ -154,6 +155,7 @@ public class CursorSupport : MonoBehaviour, IPointerClickHandler {
 								break;
 							}
 							nextObject = cursorSupport.DownTabObject;
+							cursorSupport = GetCursorSupport (nextObject);
 						}
 
 						if (nextObject != null && CurrentObject != nextObject) {
@@ -175,6 +177,7 @@ public class CursorSupport : MonoBehaviour, IPointerClickHandler {
 								break;
 							}
 							nextObject = cursorSupport.LeftTabObject;
+							cursorSupport = GetCursorSupport (nextObject);
 						}
 
 						if (nextObject != null && CurrentObject != nextObject) {
@@ -196,6 +199,7 @@ public class CursorSupport : MonoBehaviour, IPointerClickHandler {
 								break;
 							}
 							nextObject = cursorSupport.RightTabObject;
+							cursorSupport = GetCursorSupport (nextObject);
 						}
 
 						if (nextObject != null && CurrentObject != nextObject) {
@@ -208,7 +212,7 @@ public class CursorSupport : MonoBehaviour, IPointerClickHandler {
 				if (Input.GetKeyDown (KeyCode.Space) || Input.GetKeyDown (KeyCode.JoystickButton0)) {
 					keyDownPressed = true;
 				}
-				if ((keyDownPressed && Input.GetKeyUp (KeyCode.Space)) || Input.GetKeyUp (KeyCode.JoystickButton0)) {
+				if (keyDownPressed && (Input.GetKeyUp (KeyCode.Space) || Input.GetKeyUp (KeyCode.JoystickButton0))) {
 					if (CurrentObject != null) {
 						InvokeClick ();
 					}

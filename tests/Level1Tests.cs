@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -88,6 +90,27 @@ public class Level1Tests
         Assert.Same(Player.menuButton.gameObject, CursorSupport.CurrentObject);
         Assert.Equal(Color.red, Player.menuButton.GetComponent<Image>().color);
         Assert.Matches(@"scene loaded: Title\n(.*\n)*Title\n$", Play.Run(null, "Space", ""));
+    }
+
+    [Theory]
+    [InlineData("UpArrow")]
+    [InlineData("DownArrow")]
+    [InlineData("LeftArrow")]
+    [InlineData("RightArrow")]
+    public void ArrowsPassOverTwoInactiveButtons(string arrow)
+    {
+        Play.Run("Level1");
+        PlayerControl.currentFuel = 0.05f;
+        Play.Run(null, "");
+        var hidden = new GameObject("Hidden").AddComponent<CanvasCursorSupport>();
+        hidden.gameObject.SetActive(false);
+        FieldInfo tab = typeof(CursorSupport).GetField(arrow.Replace("Arrow", "TabObject"));
+        tab.SetValue(Player.playButton, Player.nextLevelButton.gameObject);
+        tab.SetValue(Player.nextLevelButton, hidden.gameObject);
+        tab.SetValue(hidden, Player.menuButton.gameObject);
+        tab.SetValue(Player.menuButton, null);
+        Assert.True(Task.Run(() => Play.Run(null, arrow, "")).Wait(5000));
+        Assert.Same(Player.menuButton.gameObject, CursorSupport.CurrentObject);
     }
 
     [Fact]
