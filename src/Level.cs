@@ -60,8 +60,8 @@ public class Level : ILevelBuilder
     {
         this.AddChild(levelName, levelPattern, levelBackground, levelStyle);
         
-        // Unlike AddChild, which descends into the new level, this keeps the chain at the parent.
-        return this.Parent();
+        // Unlike AddChild, which descends into the new level, this keeps the chain at this level.
+        return this;
     }
 
     public List<Level> ListLevels()

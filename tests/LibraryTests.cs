@@ -12,15 +12,18 @@ public class LibraryTests
         ILevelBuilder last = world.AddChild("1", "BB", LevelBackgrounds.SnowIce, LevelStyles.Ice)
             .AddChild("1a", "CC", LevelBackgrounds.SnowIce, LevelStyles.Ice)
             .AddLevel("1a-i", "CB", LevelBackgrounds.SnowIce, LevelStyles.Ice)
+            .AddLevel("1a-ii", "CA", LevelBackgrounds.SnowIce, LevelStyles.Ice)
             .AddPortal()
-            .AddSibling("2", "EC", LevelBackgrounds.SnowIce, LevelStyles.Ice);
-        Assert.Same(world, last);
-        Assert.Same(world, world.Parent());
-        Assert.Equal(new[] { "1", "2" }, world.ListLevels().Select(level => level.LevelName));
+            .AddSibling("1b", "EC", LevelBackgrounds.SnowIce, LevelStyles.Ice);
         Level first = world.ListLevels()[0];
-        Assert.Equal(new[] { "1a", "Portal" }, first.ListLevels().Select(level => level.LevelName));
-        Assert.True(first.ListLevels()[1].IsPortal);
-        Assert.Equal("CB", first.ListLevels()[0].ListLevels().Single().LevelPattern);
+        Assert.Same(first, last);
+        Assert.Same(world, world.Parent());
+        Assert.Equal(new[] { "1", "1b" }, world.ListLevels().Select(level => level.LevelName));
+        Assert.Equal(new[] { "1a" }, first.ListLevels().Select(level => level.LevelName));
+        List<Level> levels = first.ListLevels()[0].ListLevels();
+        Assert.Equal(new[] { "1a-i", "1a-ii", "Portal" }, levels.Select(level => level.LevelName));
+        Assert.True(levels[2].IsPortal);
+        Assert.Equal("CB", levels[0].LevelPattern);
     }
 
     [Fact]
