@@ -18,7 +18,7 @@ public class FrontSleighTrigger : MonoBehaviour {
 	/// <summary>
 	/// Both trigger overlap and solid collision with Ground count as a hit.
 	/// </summary>
-	void OnTriggerEnter(Collider collided)
+	void OnTriggerEnter2D(Collider2D collided)
 	{
 		Debug.Log("Front sleigh triggered");
 		if (collided.CompareTag("Ground"))
@@ -26,7 +26,7 @@ public class FrontSleighTrigger : MonoBehaviour {
 			indicatorSpriteRender.color = Color.red;
 		}
 	}
-	void OnCollisionEnter(Collision collision)
+	void OnCollisionEnter2D(Collision2D collision)
 	{
 		Debug.Log("Front sleigh collision");
 

@@ -15,9 +15,9 @@ public class SantaTrigger : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This is the 3D trigger callback, so it does not fire for 2D colliders.
+	/// The 2D trigger callback, as the game's colliders are 2D.
 	/// </summary>
-	void OnTriggerEnter(Collider collided)
+	void OnTriggerEnter2D(Collider2D collided)
 	{
 		Debug.Log("santa triggered");
 		if (collided.CompareTag("Ground"))

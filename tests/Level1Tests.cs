@@ -308,11 +308,16 @@ public class Level1Tests
         Play.Run("Level1");
         SpriteRenderer indicator = GameObject.Find("Indicator").GetComponent<SpriteRenderer>();
         Assert.Equal(Color.green, indicator.color);
-        var snow = new GameObject("Snow").AddComponent<Collider>();
-        GameObject.Find("Sleigh").SendMessage("OnCollisionEnter", new Collision { collider = snow });
+        var snow = new GameObject("Snow").AddComponent<Collider2D>();
+        GameObject.Find("Sleigh").SendMessage("OnCollisionEnter2D", new Collision2D { collider = snow });
         Assert.Equal(Color.green, indicator.color);
         snow.tag = "Ground";
-        GameObject.Find("Sleigh").SendMessage("OnCollisionEnter", new Collision { collider = snow });
+        GameObject.Find("Sleigh").SendMessage("OnCollisionEnter2D", new Collision2D { collider = snow });
+        Assert.Equal(Color.red, indicator.color);
+
+        Play.Run("Level1");
+        indicator = GameObject.Find("Indicator").GetComponent<SpriteRenderer>();
+        GameObject.Find("SantaSprite").SendMessage("OnTriggerEnter2D", GameObject.Find("Ground").collider2D);
         Assert.Equal(Color.red, indicator.color);
     }
 }

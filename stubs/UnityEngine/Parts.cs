@@ -14,13 +14,9 @@ namespace UnityEngine
     {
     }
 
-    public class Collider : Component
+    public class Collision2D
     {
-    }
-
-    public class Collision
-    {
-        public Collider collider;
+        public Collider2D collider;
     }
 
     public static class Physics2D
