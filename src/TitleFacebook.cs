@@ -16,6 +16,9 @@ public class TitleFacebook : MonoBehaviour
     private static List<object> scores = null;
     private static Dictionary<string, Texture> friendImages = new Dictionary<string, Texture>();
     private bool isInit = false;
+    private const int MaxRetries = 3;
+    private int profileRetries = 0;
+    private int pictureRetries = 0;
     private string profileData = "Unknown";
 
     private void CallFBInit()
@@ -84,15 +87,17 @@ public class TitleFacebook : MonoBehaviour
     private void APICallback(FBResult result)
     {
         FbDebug.Log("APICallback");
-        // On error the same request is sent again at once, with no delay and no limit. A request
-        // that keeps failing keeps retrying.
+        // On error the same request is sent again, at most MaxRetries times.
         if (result.Error != null)
         {
             FbDebug.Error(result.Error);
             // Let's just try again
-            FB.API("/me?fields=id,first_name,friends.limit(100).fields(first_name,id)",
-                   HttpMethod.GET,
-                   APICallback);
+            if (profileRetries++ < MaxRetries)
+            {
+                FB.API("/me?fields=id,first_name,friends.limit(100).fields(first_name,id)",
+                       HttpMethod.GET,
+                       APICallback);
+            }
             return;
         }
 
@@ -110,7 +115,10 @@ public class TitleFacebook : MonoBehaviour
         {
             FbDebug.Error(result.Error);
             // Let's just try again
-            FB.API(Util.GetPictureURL("me", 128, 128), HttpMethod.GET, this.MyPictureCallback);
+            if (pictureRetries++ < MaxRetries)
+            {
+                FB.API(Util.GetPictureURL("me", 128, 128), HttpMethod.GET, this.MyPictureCallback);
+            }
             return;
         }
 

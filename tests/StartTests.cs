@@ -101,6 +101,24 @@ public class StartTests
     }
 
     [Fact]
+    public void FacebookSignInGivesUpOnRequestsThatKeepFailing()
+    {
+        FB.SignIn("42");
+        FB.Answer("/me?fields=id,first_name,friends.limit(100).fields(first_name,id)", new FBResult(null, "no network"));
+        FB.Answer("/me/picture?width=128&height=128", new FBResult(null, "no network"));
+        try
+        {
+            string output = Play.Run("Title");
+            Assert.Equal(8, output.Split('\n').Count(line => line == "error: no network"));
+        }
+        finally
+        {
+            FB.SignIn(null);
+            FB.Logout();
+        }
+    }
+
+    [Fact]
     public void SnowflakeFallsAndJumpsBackToTheTop()
     {
         Play.Run("Title", "frames:2");
