@@ -358,9 +358,7 @@ public class PlayerControl : MonoBehaviour
 	void FixedUpdate ()
 	{
 		if (Input.GetKeyUp(KeyCode.E))
-			santaSprite.transform.Translate(santaSprite.transform.position.x + 400.0f,
-											santaSprite.transform.position.y,
-											santaSprite.transform.position.z);
+			santaSprite.transform.Translate(400.0f, 0.0f, 0.0f);
 
 		if (Input.GetKeyUp(KeyCode.T))
             currentFuel -= 20;
@@ -605,12 +603,10 @@ public class PlayerControl : MonoBehaviour
 				{
 					if (!soundFX.audioLandedFx.isPlaying && !soundFX.audioSlidingFx.isPlaying)
 					{
-						// Checks the distance from the world origin, not the speed, so this only
-						// stops when the sleigh is at the origin.
-						if (santaSprite.transform.position.magnitude >0.01f)
+						if (santaSprite.rigidbody2D.velocity.magnitude >0.01f)
 							soundFX.audioSlidingFx.Play();
 					}
-					if (santaSprite.transform.position.magnitude <=0.01f)
+					if (santaSprite.rigidbody2D.velocity.magnitude <=0.01f)
 					{
 						soundFX.audioSlidingFx.Stop();
 					}
@@ -622,7 +618,7 @@ public class PlayerControl : MonoBehaviour
 					soundFX.audioSlidingFx.Stop();
 			
 				// If no contact then he must have jumped, or is stopped
-				if (contactHead || santaSprite.transform.position.magnitude <=0.01f)
+				if (contactHead || santaSprite.rigidbody2D.velocity.magnitude <=0.01f)
 				{
 					soundFX.audioOffSlopeFx.Stop();
 					lastGroundedTime = DateTime.Now;
@@ -644,12 +640,13 @@ public class PlayerControl : MonoBehaviour
 				}
 
 				// Air tricks move step by step, FirstAir then SmallAir after 1 s, BigAir after 2 s
-				// and InOrbit after 4 s. InOrbit is added again on every frame past 4 s.
+				// and InOrbit after 4 s.
 				TimeSpan ts = DateTime.Now.Subtract(lastGroundedTime);
 				double msFlying = ts.TotalMilliseconds;
 				if (msFlying > 4000 && lastAirTime == TrickState.BigAir)
 				{
 					trickJudge.AddTrick(TrickState.InOrbit);
+					lastAirTime = TrickState.InOrbit;
 					if (!soundFX.audioMerryChristmasFx.isPlaying)
 					{
 						soundFX.audioMerryChristmasFx.Play();

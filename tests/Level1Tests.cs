@@ -157,6 +157,9 @@ public class Level1Tests
         Assert.Matches(@"offSlopeFx[\s\S]*airTimeFx[\s\S]*laughingFx[\s\S]*merryChristmasFx", output);
         Assert.Equal(TrickState.InOrbit, Play.Find<TrickJudge>("Main Camera").LastRotation);
         Assert.Equal(1, PlayerControl.bonusLetters);
+        // In orbit, a full turn still counts as a spin.
+        Play.Run(null, Enumerable.Range(0, 9).Select(sector => "air z:" + sector * 45 % 360).ToArray());
+        Assert.Equal(200, PlayerControl.Score);
 
         for (int letter = 2; letter <= 5; letter++)
         {
