@@ -74,7 +74,7 @@ public class TrickJudge : MonoBehaviour
     public void AddTrick(TrickState trick)
     {
         // Only a change of sector is recorded, so staying at one angle adds nothing. Each entry is
-        // 4 characters long; for example, sector 3 is written as "T03".
+        // 3 characters long; for example, sector 3 is written as "T03".
         if (LastRotation != trick)
         {
             TrickList += string.Format("T{0:00}", (int)trick);
@@ -85,13 +85,13 @@ public class TrickJudge : MonoBehaviour
 
     private bool CheckQueue()
     {
-        // A forward turn is 0 through 7 and back to 0, which is nine entries, or 36 characters.
+        // A forward turn is 0 through 7 and back to 0, which is nine entries, or 27 characters.
         int spin = TrickList.IndexOf("T00T01T02T03T04T05T06T07T00");
         if (spin >= 0)
         {
             // cut out the string
-            int spinStart = Mathf.Max(spin - 1, 0);
-            TrickList = TrickList.Remove(spinStart, Mathf.Min(7 * 4, TrickList.Length - spinStart));
+            int spinStart = spin;
+            TrickList = TrickList.Remove(spinStart, Mathf.Min(9 * 3, TrickList.Length - spinStart));
             // A forward spin is worth 200 points and a back spin 250.
             PlayerControl.Score = PlayerControl.Score + 200;
             DisplayTrick360Spin ();
@@ -102,14 +102,14 @@ public class TrickJudge : MonoBehaviour
         if (backSpin >= 0)
         {
             // cut out the string
-            int backSpinStart = Mathf.Max(backSpin - 1, 0);
-            TrickList = TrickList.Remove(backSpinStart, Mathf.Min(7 * 4, TrickList.Length - backSpinStart));
+            int backSpinStart = backSpin;
+            TrickList = TrickList.Remove(backSpinStart, Mathf.Min(9 * 3, TrickList.Length - backSpinStart));
             PlayerControl.Score = PlayerControl.Score + 250;
             DisplayTrick360BackSpin ();
             UnityEngine.Debug.Log ("360 Degree Back Spin!");
         }
 
-        // Keeps only the last 60 characters, which is 15 entries. That limits growth and still
+        // Keeps only the last 60 characters, which is 20 entries. That limits growth and still
         // leaves room for a 9-entry spin.
         TrickList = TrickList.Substring(Mathf.Max(TrickList.Length - (4 * 15), 0));
         return false;
