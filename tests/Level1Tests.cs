@@ -97,7 +97,7 @@ public class Level1Tests
     [InlineData("DownArrow")]
     [InlineData("LeftArrow")]
     [InlineData("RightArrow")]
-    public void ArrowsPassOverTwoInactiveButtons(string arrow)
+    public async Task ArrowsPassOverTwoInactiveButtons(string arrow)
     {
         Play.Run("Level1");
         PlayerControl.currentFuel = 0.05f;
@@ -109,7 +109,8 @@ public class Level1Tests
         tab.SetValue(Player.nextLevelButton, hidden.gameObject);
         tab.SetValue(hidden, Player.menuButton.gameObject);
         tab.SetValue(Player.menuButton, null);
-        Assert.True(Task.Run(() => Play.Run(null, arrow, "")).Wait(5000));
+        Task move = Task.Run(() => Play.Run(null, arrow, ""));
+        Assert.Same(move, await Task.WhenAny(move, Task.Delay(5000)));
         Assert.Same(Player.menuButton.gameObject, CursorSupport.CurrentObject);
     }
 
