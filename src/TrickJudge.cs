@@ -90,8 +90,7 @@ public class TrickJudge : MonoBehaviour
         if (spin >= 0)
         {
             // cut out the string
-            int spinStart = spin;
-            TrickList = TrickList.Remove(spinStart, Mathf.Min(9 * 3, TrickList.Length - spinStart));
+            TrickList = TrickList.Remove(spin, 9 * 3);
             // A forward spin is worth 200 points and a back spin 250.
             PlayerControl.Score = PlayerControl.Score + 200;
             DisplayTrick360Spin ();
@@ -102,8 +101,7 @@ public class TrickJudge : MonoBehaviour
         if (backSpin >= 0)
         {
             // cut out the string
-            int backSpinStart = backSpin;
-            TrickList = TrickList.Remove(backSpinStart, Mathf.Min(9 * 3, TrickList.Length - backSpinStart));
+            TrickList = TrickList.Remove(backSpin, 9 * 3);
             PlayerControl.Score = PlayerControl.Score + 250;
             DisplayTrick360BackSpin ();
             UnityEngine.Debug.Log ("360 Degree Back Spin!");
@@ -111,7 +109,7 @@ public class TrickJudge : MonoBehaviour
 
         // Keeps only the last 60 characters, which is 20 entries. That limits growth and still
         // leaves room for a 9-entry spin.
-        TrickList = TrickList.Substring(Mathf.Max(TrickList.Length - (4 * 15), 0));
+        TrickList = TrickList.Substring(Mathf.Max(TrickList.Length - (3 * 20), 0));
         return false;
     }
 
