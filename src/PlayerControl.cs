@@ -327,8 +327,8 @@ public class PlayerControl : MonoBehaviour
 
 	void Start ()
 	{
-		// -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen awake during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen awake during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		santaSprite = GameObject.Find("SantaSprite");
 		indicatorSpriteRender = indicator.GetComponent<SpriteRenderer>();

@@ -9,7 +9,7 @@ public class SplashMovieDirector : MonoBehaviour {
 	void Start()
 	{
 		// Keeps the screen awake while the splash plays.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	public void MovieEnded()

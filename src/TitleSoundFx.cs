@@ -25,8 +25,8 @@ public class TitleSoundFx : MonoBehaviour {
 
     void Start ()
     {
-        // -1 is Unity's never-sleep value, so the screen stays on on this screen.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen awake on this screen.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         santaAnimation = GameObject.Find("Santa SkeletonAnimation");
         // Santa is hidden at first and appears 250 ms later, together with the ho-ho-ho sound.
         santaAnimation.SetActive(false);

@@ -37,6 +37,11 @@ namespace UnityEngine
         public static int height = 768;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public enum DeviceType
     {
         Unknown,
