@@ -14,7 +14,7 @@ public class TitleSoundFx : MonoBehaviour {
     /// Each call adds a new AudioSource to this object.
     /// </summary>
     AudioSource AddAudio(AudioClip clip, bool loop, bool playAwake, float vol) {
-		var newAudio = gameObject.AddComponent ("AudioSource") as AudioSource;
+		var newAudio = gameObject.AddComponent<AudioSource>();
         newAudio.clip = clip;
         newAudio.loop = loop;
         newAudio.maxDistance = 100;
