@@ -303,12 +303,10 @@ public class PlayerControl : MonoBehaviour
             levelText.gameObject.SetActive(true);
         }
 
-	    string distanceDisplay = String.Format("{0:0}m", GameDistanceTravelled);
 	    // Shows the number of the level about to be played, one past the one just finished.
-	    int lvl = LevelNumber + 1;
-	    levelText.text = lvl.ToString();
+	    levelText.text = (LevelNumber + 1).ToString();
         scoreText.text = EndScore.ToString();
-	    distanceText.text = distanceDisplay;
+	    distanceText.text = String.Format("{0:0}m", GameDistanceTravelled);
         niceText.text = HousesVisitedGood.ToString();
 	    naughtyText.text = HousesVisitedBad.ToString();
 
@@ -641,8 +639,7 @@ public class PlayerControl : MonoBehaviour
 
 				// Air tricks move step by step, FirstAir then SmallAir after 1 s, BigAir after 2 s
 				// and InOrbit after 4 s.
-				TimeSpan ts = DateTime.Now.Subtract(lastGroundedTime);
-				double msFlying = ts.TotalMilliseconds;
+				double msFlying = DateTime.Now.Subtract(lastGroundedTime).TotalMilliseconds;
 				if (msFlying > 4000 && lastAirTime == TrickState.BigAir)
 				{
 					trickJudge.AddTrick(TrickState.InOrbit);

@@ -42,11 +42,9 @@ public class StateMachine<S, T> : IStateMachineDsl<S, T>, IConfigureDsl<S, T>, I
     /// </summary>
     public IConfigureDsl<S, T> Configure(S state)
     {
-        StateBase<S, T> newState = new StateBase<S, T>(state);
-
         for (int i = 0; i < states.Count; i++)
         {
-            if (AreEqual(newState.State, states[i].State))
+            if (AreEqual(state, states[i].State))
             {
                 currentState = states[i];
                 return this;

@@ -202,8 +202,7 @@ public class TerrainBuilder : MonoBehaviour
 
             if (terrainTile == "D")
             {
-                var blockPosition = new Vector3 (cursorPosition.x, cursorPosition.y, cursorPosition.z);
-                Instantiate (TerrainD, blockPosition, Quaternion.identity);
+                Instantiate (TerrainD, cursorPosition, Quaternion.identity);
                 cursorPosition.x += 10f * scale;
             }
 

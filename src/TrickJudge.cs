@@ -52,7 +52,7 @@ public class TrickJudge : MonoBehaviour
     private void Update()
     {
         // Samples the rotation once per frame.
-        int windowPosition = GetRotationWindow(8, 180f / 8);
+        GetRotationWindow(8, 180f / 8);
     }
 
     private int GetRotationWindow(float slices, float offset)
