@@ -61,8 +61,8 @@ public class TrickJudge : MonoBehaviour
 
         // Each sector is centred on a multiple of 45 degrees. For example, 30° gives 52.5/45,
         // which becomes 1, and 350° gives 8, which wraps to 0.
-        int angle = (int)((currentAngle + 22.5f) / 45f);
-        if (angle == 8)
+        int angle = (int)((currentAngle + offset) / 45f);
+        if (angle == slices)
         {
             angle = 0;
         }
