@@ -112,7 +112,7 @@ public class CursorSupport : MonoBehaviour, IPointerClickHandler {
 
 			// Always runs one pass. Extra passes run only while the reached button's object is
 			// inactive, capped at 11 passes in total by failSafe.
-			for (bool first = true; first || (cursorSupport != null && !cursorSupport.gameObject.activeSelf && failSafe <= failSafeMax); failSafe++, first = false) {
+			do {
 				// Arrow keys act once on release, while d-pad and stick directions are checked on
 				// every frame they are held.
 				if (Input.GetKeyUp (KeyCode.UpArrow) || inputDevice.DPadUp.IsPressed || inputDevice.LeftStick.Up.IsPressed) {
@@ -217,7 +217,8 @@ public class CursorSupport : MonoBehaviour, IPointerClickHandler {
 						InvokeClick ();
 					}
 				}
-			}
+				failSafe++;
+			} while (cursorSupport != null && !cursorSupport.gameObject.activeSelf && failSafe <= failSafeMax);
 			if (UseHighlight && CurrentObject != null) {
 				// Only x and y follow the button; z stays fixed so the highlight keeps its depth.
 				Highlight.transform.position = new Vector3 (CurrentObject.transform.position.x, CurrentObject.transform.position.y, -121f);
