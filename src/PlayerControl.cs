@@ -449,7 +449,7 @@ public class PlayerControl : MonoBehaviour
 			// than zero shifts it.
 			DistanceTravelled = santaSprite.transform.position.x;
 
-			// Detect jumps off tourain - in case the spinning gets the wheels stuck
+			// Detect jumps off terrain - in case the spinning gets the wheels stuck
 			if (Input.GetMouseButtonDown(0) || Input.GetKeyUp(KeyCode.UpArrow))
 			{
 				Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);

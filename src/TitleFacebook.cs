@@ -74,7 +74,7 @@ public class TitleFacebook : MonoBehaviour
         FbDebug.Log("Logged in. ID: " + FB.UserId);
         this.profileData = " Callback " + FB.UserId;
 
-        // Reqest player info and profile picture
+        // Request player info and profile picture
         FB.API("/me?fields=id,first_name,friends.limit(100).fields(first_name,id)", HttpMethod.GET, APICallback);
         FB.API(Util.GetPictureURL("me", 128, 128), HttpMethod.GET, this.MyPictureCallback);
     }
